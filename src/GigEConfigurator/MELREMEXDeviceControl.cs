@@ -78,6 +78,33 @@ namespace GigEConfigurator
         private Label lbl_adapter;
         private TextBox txt_Adapter;
         /// <summary>
+        /// MAC of the camera last populated, copied from its CameraInfo at the end of
+        /// PopulateCameraData; the current-IP Set button forces the address onto this MAC, so a
+        /// camera must have been populated before that button is used.
+        /// </summary>
+        private PhysicalAddress m_macAddress;
+        /// <summary>
+        /// Camera handle kept between operations but left disconnected after each one; handlers
+        /// reconnect it with m_guid on demand. SetCamera sets it to null when loading fails.
+        /// </summary>
+        private ManagedGigECamera m_camera;
+        /// <summary>
+        /// GUID resolved from the serial number in SetCamera, reused for every on-demand reconnect
+        /// and handed to the connection test dialog.
+        /// </summary>
+        private ManagedMELREMEXGuid m_guid;
+        /// <summary>
+        /// The six address editors are created in code by populateIPControls, not by the designer,
+        /// so they stay null until the constructor has run that method after InitializeComponent.
+        /// </summary>
+        private IPAddressControl currentIPAddressControl;
+        private IPAddressControl currentSubnetControl;
+        private IPAddressControl currentGatewayControl;
+        private IPAddressControl persistentIPAddressControl;
+        private IPAddressControl persistentSubnetControl;
+        private IPAddressControl persistentGatewayControl;
+
+        /// <summary>
         /// Releases the designer component container when one exists, before the base control
         /// disposes its child controls.
         /// </summary>
@@ -682,6 +709,783 @@ namespace GigEConfigurator
 
         #endregion
 
+        /// <summary>
+        /// Raised after the automatic force-IP action even when its bus call failed, and after a
+        /// manual current-IP write only when it succeeded.
+        /// </summary>
+        public event EventHandler RefreshRequired;
+
         private IContainer components = null;
+        /// <summary>
+        /// Whether the camera is treated as unreachable; DisableControls and EnableControls set it,
+        /// and the test-connection handler reads it to decide whether to re-enable its button.
+        /// </summary>
+        private bool m_isBad = false;
+        /// <summary>
+        /// True while a constructor runs, so the panel Leave handlers do not replace a subnet value
+        /// during setup.
+        /// </summary>
+        private bool m_initializing = true;
+        /// <summary>
+        /// True while a camera is being populated, so the DHCP and persistent CheckedChanged
+        /// handlers skip the register read-modify-write that a user click would trigger.
+        /// </summary>
+        private bool m_populatingCameras = false;
+
+        public MELREMEXDeviceControl()
+        {
+            m_initializing = true;
+            InitializeComponent();
+            populateIPControls();
+            m_initializing = false;
+        }
+
+        /// <summary>
+        /// Builds the control and loads the camera with the given serial at once; isBad is stored
+        /// before SetCamera so the bad-camera path and the test button agree.
+        /// </summary>
+        public MELREMEXDeviceControl(UInt32 serialNumber, bool isBad)
+        {
+            m_initializing = true;
+            m_isBad = isBad;
+            InitializeComponent();
+            populateIPControls();
+            // SetCamera runs inside the initializing window, so any Leave event it provokes leaves
+            // the subnet editors alone.
+            SetCamera(serialNumber, isBad);
+            m_initializing = false;
+        }
+
+        /// <summary>
+        /// Names the host adapter whose subnet contains the camera's current address, which it
+        /// reads back from currentIPAddressControl, so the result is only useful after SetCamera
+        /// has filled that editor. Adapters are scanned in array order and the first match wins; if
+        /// none matches, or any step throws, the box is set to an empty string.
+        /// </summary>
+        internal void SetAdapter(NetworkInterface[] adapters)
+        {
+            string nic_name = "";
+            IPAddress cam_in;
+            try
+            {
+                cam_in = IPAddress.Parse(currentIPAddressControl.IPAddressInString);
+
+                foreach (var adapter in adapters)
+                {
+                    IPAddress address = null, subnetMask = null;
+                    string adpt_add = adapter.GetPhysicalAddress().ToString();
+
+                    // Adapters with no management configuration object matching their MAC string
+                    // are skipped.
+                    var oMObj = NetworkInterfaceControl.GetMatchingNetworkConfigMObj(adpt_add);
+
+                    if (oMObj == null) { continue; }
+
+                    if (adapter.OperationalStatus == OperationalStatus.Up)
+                    {
+                        // Up adapters take the first entries of the object's IPAddress and
+                        // IPSubnet arrays. If either property is null, the string "Unknown"
+                        // reaches IPAddress.Parse, which throws, and the outer catch then ends the
+                        // whole scan with no adapter named.
+                        string startMsg = oMObj["IPAddress"] != null ? ((string[])oMObj["IPAddress"])[0].ToString() : "Unknown";
+                        address = IPAddress.Parse(startMsg);
+
+                        string endMsg = oMObj["IPSubnet"] != null ? ((string[])oMObj["IPSubnet"])[0].ToString() : "Unknown";
+                        subnetMask = IPAddress.Parse(endMsg);
+                    }
+                    else if (adapter.OperationalStatus == OperationalStatus.Down)
+                    {
+                        // Down adapters get their address and mask from the netsh helper instead;
+                        // adapters in any other operational state keep both values null and are
+                        // skipped below.
+                        NetworkInterfaceControl.GetIpAddressUsingNetsh(adapter, out address, out subnetMask);
+                    }
+
+
+                    if (address == null || subnetMask == null) { continue; }
+
+                    if (IsInSameSubnet(cam_in, address, subnetMask))
+                    {
+                        nic_name = adapter.Name;
+                        break;
+                    }
+
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            this.txt_Adapter.Text = nic_name;
+
+            var ToolTip1 = new ToolTip();
+
+            ToolTip1.SetToolTip(this.lbl_adapter, "Network Adapter that camera is connected to");
+        }
+
+        /// <summary>
+        /// Compares the network parts of two addresses under one shared mask; both addresses are
+        /// masked identically, so swapping them gives the same result. Pairing an IPv4 value with
+        /// an IPv6 value makes GetNetworkAddress throw.
+        /// </summary>
+        private bool IsInSameSubnet(IPAddress address2, IPAddress address, IPAddress subnetMask)
+        {
+            var network1 = GetNetworkAddress(address, subnetMask);
+            var network2 = GetNetworkAddress(address2, subnetMask);
+            return network1.Equals(network2);
+        }
+
+        private IPAddress GetNetworkAddress(IPAddress address, IPAddress subnetMask)
+        {
+            byte[] ipAdressBytes = address.GetAddressBytes();
+            byte[] subnetMaskBytes = subnetMask.GetAddressBytes();
+
+            if (ipAdressBytes.Length != subnetMaskBytes.Length)
+                throw new ArgumentException("Lengths of IP address and subnet mask do not match.");
+
+            byte[] broadcastAddress = new byte[ipAdressBytes.Length];
+            for (int i = 0; i < broadcastAddress.Length; i++)
+            {
+                broadcastAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
+            }
+            return new IPAddress(broadcastAddress);
+        }
+
+        /// <summary>
+        /// Creates the six address editors and puts each into its designer panel: panels 1 to 3
+        /// hold the current address, subnet and gateway, and panels 4 to 6 hold the persistent
+        /// ones. panel1_Leave and panel4_Leave depend on this mapping to pair an address panel with
+        /// its subnet editor.
+        /// </summary>
+        private void populateIPControls()
+        {
+            // Populate current IP controls
+            currentIPAddressControl = new IPAddressControl();
+            currentGatewayControl = new IPAddressControl();
+            currentSubnetControl = new IPAddressControl();
+
+            // Populate persistent IP controls
+            persistentGatewayControl = new IPAddressControl();
+            persistentIPAddressControl = new IPAddressControl();
+            persistentSubnetControl = new IPAddressControl();
+
+            panel1.Controls.Add(currentIPAddressControl);
+            panel2.Controls.Add(currentSubnetControl);
+            panel3.Controls.Add(currentGatewayControl);
+
+            panel4.Controls.Add(persistentIPAddressControl);
+            panel5.Controls.Add(persistentSubnetControl);
+            panel6.Controls.Add(persistentGatewayControl);
+        }
+
+        /// <summary>
+        /// Greys out the camera actions. With IsBad false the two current-IP buttons are disabled
+        /// as well; with IsBad true they keep their state, so current-IP forcing stays available.
+        /// Either way m_isBad ends up true, which keeps the test button disabled after its dialog
+        /// closes.
+        /// </summary>
+        public void DisableControls(bool IsBad)
+        {
+            try
+            {
+                if (!IsBad)
+                {
+                    buttonSetCurrentIpAddress.Enabled = false;
+                    buttonAutoForceIP.Enabled = false;
+                }
+                buttonDiscoverPacketSize.Enabled = false;
+                buttonSetPersistentIpAddress.Enabled = false;
+                buttonTestConnection.Enabled = false;
+                checkBoxIpDHCP.Enabled = false;
+                checkBoxIpLLA.Enabled = false;
+                checkBoxIpPersistent.Enabled = false;
+                m_isBad = true;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Turns the eight action buttons and checkboxes back on, including the LLA box that the
+        /// designer creates disabled, and clears m_isBad. It leaves the Enabled state of the
+        /// persistent address editors unchanged.
+        /// </summary>
+        public void EnableControls()
+        {
+            try
+            {
+                buttonAutoForceIP.Enabled = true;
+                buttonSetCurrentIpAddress.Enabled = true;
+                buttonDiscoverPacketSize.Enabled = true;
+                buttonSetPersistentIpAddress.Enabled = true;
+                buttonTestConnection.Enabled = true;
+                checkBoxIpDHCP.Enabled = true;
+                checkBoxIpLLA.Enabled = true;
+                checkBoxIpPersistent.Enabled = true;
+                m_isBad = false;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Loads a camera by serial number. Bad cameras are filled from discovery data without
+        /// connecting. Otherwise any earlier connection is closed, the camera is connected and
+        /// configured, and its data is read while connected; the finally block then disconnects, so
+        /// the camera is left disconnected on both success and failure. Exceptions are kept in a
+        /// local and neither rethrown nor shown, so a failed load leaves m_camera null and the
+        /// boxes with whatever was filled before the failure.
+        /// </summary>
+        public void SetCamera(UInt32 serialNumber, bool isBad)
+        {
+            if (isBad)
+            {
+                PopulateBadCameraData(serialNumber);
+                return;
+            }
+
+            Exception capturedException = null;
+
+            try
+            {
+                if ((m_camera != null) && m_camera.IsConnected())
+                {
+                    try
+                    {
+                        m_camera.Disconnect();
+                    }
+                    catch (Exception e)
+                    {
+                        capturedException = e;
+                    }
+                }
+
+                ManagedBusManager busMgr = new ManagedBusManager();
+                m_guid = busMgr.GetCameraFromSerialNumber(serialNumber);
+                m_camera = new ManagedGigECamera();
+                m_camera.Connect(m_guid);
+
+                FC2Config config = new FC2Config();
+                // The configuration is read back from the camera and only the timeout and retry
+                // fields are changed before it is written back, so every other setting keeps the
+                // camera's own value.
+                config = m_camera.GetConfiguration();
+                config.registerTimeout = 100000;
+                config.registerTimeoutRetries = 3;
+                m_camera.SetConfiguration(config);
+
+                // Population has to happen here, before finally disconnects, because it reads
+                // registers over the live connection.
+                PopulateGoodCameraData();
+            }
+            catch (Exception e)
+            {
+                capturedException = e;
+                m_camera = null;
+            }
+            finally
+            {
+                if ((m_camera != null) && m_camera.IsConnected())
+                {
+                    try
+                    {
+                        m_camera.Disconnect();
+                    }
+                    catch (Exception e)
+                    {
+                        capturedException = e;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Finds the camera by serial number in a fresh GigE discovery list and fills the form from
+        /// that entry with a zero configuration word, so the DHCP and persistent checkboxes come
+        /// out unchecked. If no entry matches, the boxes keep their previous contents.
+        /// </summary>
+        private void PopulateBadCameraData(UInt32 serialNumber)
+        {
+            m_populatingCameras = true;
+
+            ManagedBusManager busMgr = new ManagedBusManager();
+            CameraInfo[] camInfos = ManagedBusManager.DiscoverGigECameras();
+
+            foreach (var camInfo in camInfos)
+            {
+                if (camInfo.serialNumber == serialNumber)
+                {
+                    PopulateCameraData(true, camInfo, 0);
+                    break;
+                }
+            }
+
+            m_populatingCameras = false;
+        }
+
+        /// <summary>
+        /// Reads CameraInfo and the configuration register over the open connection. If reading
+        /// CameraInfo fails, the error is shown and nothing is filled.
+        /// </summary>
+        private void PopulateGoodCameraData()
+        {
+            m_populatingCameras = true;
+
+            CameraInfo camInfo = new CameraInfo();
+            try
+            {
+                camInfo = m_camera.GetCameraInfo();
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error reading the camera information. Error: {0}", fce.Message), "Error reading camera information", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            // The low three bits of this register drive the LLA, DHCP and persistent checkboxes in
+            // PopulateCameraData.
+            UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(0x14);
+
+            PopulateCameraData(false, camInfo, ipConfigurationReg);
+
+            m_populatingCameras = false;
+        }
+
+        /// <summary>
+        /// Copies one camera's data into every box and editor and sets which controls can be used.
+        /// For a bad camera the firmware and GigE version are blanked, the persistent values become
+        /// IPAddress.None, and the persistent editors, checkboxes and the persistent, packet size
+        /// and test buttons are disabled; the current-IP buttons are not touched here.
+        /// </summary>
+        private void PopulateCameraData(bool isBad, CameraInfo camInfo, UInt32 ipConfigurationReg)
+        {
+            textBoxCameraSerialNumber.Text = camInfo.serialNumber.ToString();
+            textBoxCameraModel.Text = camInfo.modelName;
+            textBoxCameraVendor.Text = camInfo.vendorName;
+            textBoxCameraSensor.Text = camInfo.sensorInfo;
+            textBoxCameraResolution.Text = camInfo.sensorResolution;
+            textBoxCameraFirmware.Text = isBad ? string.Empty : camInfo.firmwareVersion + " Built: " + camInfo.firmwareBuildTime;
+            textBoxCameraGigEVersion.Text = isBad ? string.Empty : camInfo.gigEMajorVersion + "." + camInfo.gigEMinorVersion;
+            textBoxCameraUserDefinedName.Text = camInfo.userDefinedName;
+            textBoxCameraXmlUrl1.Text = camInfo.xmlURL1;
+            textBoxCameraXmlUrl2.Text = camInfo.xmlURL2;
+
+            // Splits the PhysicalAddress string form, twelve hex digits with no separators, into
+            // six colon-separated pairs; for example A1B2C3D4E5F6 becomes A1:B2:C3:D4:E5:F6. A
+            // shorter string would make Substring throw.
+            var MacAddress = string.Format("{0}:{1}:{2}:{3}:{4}:{5}",
+                camInfo.macAddress.ToString().Substring(0, 2),
+                camInfo.macAddress.ToString().Substring(2, 2),
+                camInfo.macAddress.ToString().Substring(4, 2),
+                camInfo.macAddress.ToString().Substring(6, 2),
+                camInfo.macAddress.ToString().Substring(8, 2),
+                camInfo.macAddress.ToString().Substring(10, 2));
+            textBoxCameraMacAddress.Text = MacAddress;
+
+            currentIPAddressControl.IPAddressInByte = camInfo.ipAddress;
+            currentSubnetControl.IPAddressInByte = camInfo.subnetMask;
+            currentGatewayControl.IPAddressInByte = camInfo.defaultGateway;
+
+            if (!isBad)
+            {
+                try
+                {
+                    // Each persistent register value is turned into its decimal string and parsed
+                    // as an address for display. A failure in any of the three reads shows one
+                    // error and sets all three editors to IPAddress.None, which prints as
+                    // 255.255.255.255.
+                    IPAddress ipaddr = IPAddress.Parse(m_camera.ReadGVCPRegister(0x064C).ToString());
+                    persistentIPAddressControl.IPAddressInByte = ipaddr;
+                    IPAddress ipsubnetmask = IPAddress.Parse(m_camera.ReadGVCPRegister(0x065C).ToString());
+                    persistentSubnetControl.IPAddressInByte = ipsubnetmask;
+                    IPAddress defaultgateway = IPAddress.Parse(m_camera.ReadGVCPRegister(0x066C).ToString());
+                    persistentGatewayControl.IPAddressInByte = defaultgateway;
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("There was an error reading the persistent IP configuration.", "Error reading persistent IP configuration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    persistentGatewayControl.IPAddressInString = IPAddress.None.ToString();
+                    persistentIPAddressControl.IPAddressInString = IPAddress.None.ToString();
+                    persistentSubnetControl.IPAddressInString = IPAddress.None.ToString();
+                }
+            }
+            else
+            {
+                persistentGatewayControl.IPAddressInString = IPAddress.None.ToString();
+                persistentIPAddressControl.IPAddressInString = IPAddress.None.ToString();
+                persistentSubnetControl.IPAddressInString = IPAddress.None.ToString();
+            }
+
+            // Bit 0x04 maps to LLA, 0x02 to DHCP and 0x01 to persistent. Example: a register value
+            // of 0x05 checks LLA and persistent and clears DHCP.
+            checkBoxIpLLA.Checked = ((ipConfigurationReg & 0x04) != 0);
+            checkBoxIpDHCP.Checked = ((ipConfigurationReg & 0x02) != 0);
+            checkBoxIpPersistent.Checked = ((ipConfigurationReg & 0x01) != 0);
+
+            checkBoxIpLLA.Enabled = !isBad;
+            checkBoxIpDHCP.Enabled = !isBad;
+            checkBoxIpPersistent.Enabled = !isBad;
+            persistentGatewayControl.Enabled = !isBad;
+            persistentIPAddressControl.Enabled = !isBad;
+            persistentSubnetControl.Enabled = !isBad;
+            buttonSetPersistentIpAddress.Enabled = !isBad;
+            buttonDiscoverPacketSize.Enabled = !isBad;
+            buttonTestConnection.Enabled = !isBad;
+
+            // Stored after all the fields above; the current-IP Set button later forces the
+            // address onto this MAC.
+            m_macAddress = camInfo.macAddress;
+        }
+
+        /// <summary>
+        /// After confirmation, asks the bus manager to assign addresses automatically. It passes
+        /// the serial number when the serial box holds a valid number and calls the overload
+        /// without arguments otherwise. A wait dialog runs on its own thread while this handler, on
+        /// the UI thread, blocks for the bus call and the five-second sleep that follows it.
+        /// </summary>
+        private void buttonAutoForceIP_Click(object sender, EventArgs e)
+        {
+            DialogResult res = MessageBox.Show("This will automatically set the IP configuration for all GigE cameras. Do you wish to continue?", "Confirm automatic IP configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (res == DialogResult.No)
+            {
+                return;
+            }
+            WaitDialog waitDlg = new WaitDialog();
+            Thread waitDlgThread = new Thread(new ThreadStart(waitDlg.ShowModeless));
+            waitDlgThread.Start();
+            try
+            {
+                UInt32 serialNumber;
+                if (UInt32.TryParse(textBoxCameraSerialNumber.Text, out serialNumber))
+                {
+                    // this method will likely throw an error since the camera IP will be switched while the camera is streaming.
+                    ManagedBusManager.ForceAllIPAddressesAutomatically(serialNumber);
+                }
+                else
+                {
+                    // this method will likely throw an error since the camera IP will be switched while the camera is streaming.
+                    ManagedBusManager.ForceAllIPAddressesAutomatically();
+                }
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error automatically setting the IP configuration to the camera. Error: {0}", fce.Message), "Error automatically setting IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            // sleep to give time for request to get to camera
+            System.Threading.Thread.Sleep(5000);
+
+            // Setting this flag tells the dialog on the other thread to close. RefreshRequired is
+            // then raised even when the bus call failed, because the catch falls through to here.
+            waitDlg.Exit = true;
+            RefreshRequired(this, new EventArgs());
+        }
+
+        /// <summary>
+        /// Validates the current-IP editors, confirms with the user, then forces the address onto
+        /// the camera identified by m_macAddress through a static bus call, so no camera connection
+        /// is opened. The only failure signal it checks from the validator is a non-empty error
+        /// message. RefreshRequired is raised only on success.
+        /// </summary>
+        private void buttonSetIpAddress_Click(object sender, EventArgs e)
+        {
+            string errorMessage = string.Empty;
+            IPConfiguration ipCfg = IPAddressValidator.ValidateIPConfig(currentIPAddressControl.IPAddressInString, currentSubnetControl.IPAddressInString, currentGatewayControl.IPAddressInString, ref errorMessage);
+            if (errorMessage.Length != 0)
+            {
+                MessageBox.Show(errorMessage, "Invalid entry", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                return;
+            }
+
+            string ipConfigString = string.Format("Camera configuration settings\r\nIP address: {0}\r\nSubnet mask: {1}\r\nDefault gateway: {2}.\r\nDo you want to proceed?", ipCfg.Address.ToString(), ipCfg.NetMask.ToString(), ipCfg.Gateway.ToString());
+            DialogResult dr = MessageBox.Show(ipConfigString, "Confirm current IP settings for camera", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (dr == DialogResult.No)
+            {
+                return;
+            }
+            try
+            {
+                ManagedBusManager busMgr = new ManagedBusManager();
+                ManagedBusManager.ForceIPAddressToCamera(m_macAddress, ipCfg.Address, ipCfg.NetMask, ipCfg.Gateway);
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error writing the current IP configuration to the camera. Error: {0}", fce.Message), "Error writing current IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            MessageBox.Show("Camera configuration was set successfully.", "Success writing current IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            RefreshRequired(this, new EventArgs());
+        }
+
+        /// <summary>
+        /// Copies the three current values into the persistent editors as text; nothing reaches the
+        /// camera until the persistent Set button is used.
+        /// </summary>
+        private void buttonCopyFromCurrent_Click(object sender, EventArgs e)
+        {
+            persistentIPAddressControl.IPAddressInString = currentIPAddressControl.IPAddressInString;
+            persistentSubnetControl.IPAddressInString = currentSubnetControl.IPAddressInString;
+            persistentGatewayControl.IPAddressInString = currentGatewayControl.IPAddressInString;
+        }
+
+        /// <summary>
+        /// Validates and confirms the persistent editors, then writes the address, mask and gateway
+        /// to three camera registers over a connection opened on demand and closed in finally. The
+        /// success message appears only if no FlyCapture2 error was caught.
+        /// </summary>
+        private void buttonSetPersistentIpAddress_Click(object sender, EventArgs e)
+        {
+            string errorMessage = string.Empty;
+            IPConfiguration ipCfg = IPAddressValidator.ValidateIPConfig(persistentIPAddressControl.IPAddressInString, persistentSubnetControl.IPAddressInString, persistentGatewayControl.IPAddressInString, ref errorMessage);
+            if (errorMessage.Length != 0)
+            {
+                MessageBox.Show(errorMessage, "Invalid entry", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                return;
+            }
+
+            string ipConfigString = string.Format("Camera configuration settings\r\nIP address: {0}\r\nSubnet mask: {1}\r\nDefault gateway: {2}.\r\nDo you want to proceed?", ipCfg.Address.ToString(), ipCfg.NetMask.ToString(), ipCfg.Gateway.ToString());
+            DialogResult dr = MessageBox.Show(ipConfigString, "Confirm persistent IP settings for camera", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (dr == DialogResult.No)
+            {
+                return;
+            }
+            bool errorOccurred = false;
+            try
+            {
+                int ipUint = IPAddress.HostToNetworkOrder(BitConverter.ToInt32(ipCfg.Address.GetAddressBytes(), 0));
+                int netmaskUint = IPAddress.HostToNetworkOrder(BitConverter.ToInt32(ipCfg.NetMask.GetAddressBytes(), 0));
+                int gatewayUint = IPAddress.HostToNetworkOrder(BitConverter.ToInt32(ipCfg.Gateway.GetAddressBytes(), 0));
+
+                if ((m_camera != null) && !m_camera.IsConnected())
+                {
+                    m_camera.Connect(m_guid);
+                }
+
+                // These are the same three registers that PopulateCameraData reads into the
+                // persistent editors.
+                m_camera.WriteGVCPRegister(0x064c, (UInt32)ipUint);
+                m_camera.WriteGVCPRegister(0x065c, (UInt32)netmaskUint);
+                m_camera.WriteGVCPRegister(0x066c, (UInt32)gatewayUint);
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error writing the persistent IP configuration to the camera. Error: {0}", fce.Message), "Error writing persistent IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                errorOccurred = true;
+            }
+            finally
+            {
+                if ((m_camera != null) && m_camera.IsConnected())
+                {
+                    try
+                    {
+                        m_camera.Disconnect();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            if (errorOccurred)
+            {
+                return;
+            }
+
+            MessageBox.Show("Camera configuration was set successfully.", "Success writing persistent IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// Whenever the LLA box changes, it is set back to checked. That second change raises this
+        /// handler once more, finds the box already checked, and stops. The user therefore cannot
+        /// clear it, and once it is checked, populating a camera whose bit 0x04 is clear does not
+        /// clear it either.
+        /// </summary>
+        private void checkBoxIpLLA_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBoxIpLLA.Checked = true;
+        }
+
+        /// <summary>
+        /// Read-modify-write of register 0x14: the current word is read, only bit 0x02 is set or
+        /// cleared to match the box, and the write is skipped when the value does not change.
+        /// Example: 0x05 with DHCP checked becomes 0x07, and 0x07 with DHCP cleared becomes 0x05.
+        /// </summary>
+        private void checkBoxIpDHCP_CheckedChanged(object sender, EventArgs e)
+        {
+            if (m_populatingCameras)
+            {
+                return;
+            }
+            try
+            {
+                if ((m_camera != null) && !m_camera.IsConnected())
+                {
+                    m_camera.Connect(m_guid);
+                }
+                UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(0x14);
+                UInt32 oldIpConfigurationReg = ipConfigurationReg;
+                if (checkBoxIpDHCP.Checked)
+                {
+                    ipConfigurationReg = oldIpConfigurationReg | 0x02;
+                }
+                else
+                {
+                    ipConfigurationReg = oldIpConfigurationReg & ~0x02U;
+                }
+                if (oldIpConfigurationReg != ipConfigurationReg)
+                {
+                    m_camera.WriteGVCPRegister(0x14, ipConfigurationReg);
+                }
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error writing the IP configuration to the camera. Error: {0}", fce.Message), "Error writing IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                // The camera is disconnected again even after an error, and a failing disconnect
+                // is ignored.
+                if ((m_camera != null) && m_camera.IsConnected())
+                {
+                    try
+                    {
+                        m_camera.Disconnect();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Same read-modify-write as the DHCP handler but on bit 0x01, so switching persistent
+        /// addressing leaves the DHCP and LLA bits as the camera holds them. Example: 0x06 with the
+        /// box checked becomes 0x07.
+        /// </summary>
+        private void checkBoxIpPersistent_CheckedChanged(object sender, EventArgs e)
+        {
+            if (m_populatingCameras)
+            {
+                return;
+            }
+            try
+            {
+                if ((m_camera != null) && !m_camera.IsConnected())
+                {
+                    m_camera.Connect(m_guid);
+                }
+                UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(0x14);
+                UInt32 oldIpConfigurationReg = ipConfigurationReg;
+                if (checkBoxIpPersistent.Checked)
+                {
+                    ipConfigurationReg = oldIpConfigurationReg | 0x01;
+                }
+                else
+                {
+                    ipConfigurationReg = oldIpConfigurationReg & ~0x01U;
+                }
+                if (oldIpConfigurationReg != ipConfigurationReg)
+                {
+                    m_camera.WriteGVCPRegister(0x14, ipConfigurationReg);
+                }
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error writing the IP configuration to the camera. Error: {0}", fce.Message), "Error writing IP configuration to camera", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if ((m_camera != null) && m_camera.IsConnected())
+                {
+                    try
+                    {
+                        m_camera.Disconnect();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a connection if needed, asks the camera for its largest working packet size and
+        /// shows it; this code only displays the result in a message box.
+        /// </summary>
+        private void buttonDiscoverPacketSize_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if ((m_camera != null) && !m_camera.IsConnected())
+                {
+                    m_camera.Connect(m_guid);
+                }
+                UInt32 maxPacketSize = m_camera.DiscoverGigEPacketSize();
+                MessageBox.Show(string.Format("Maximum packet size discovered is {0}", maxPacketSize), "Maximum packet size discovered", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (FC2Exception fce)
+            {
+                MessageBox.Show(string.Format("There was an error discovering the maximum packet size. Error: {0}", fce.Message), "Error discovering maximum packet size", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if ((m_camera != null) && m_camera.IsConnected())
+                {
+                    try
+                    {
+                        m_camera.Disconnect();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Hands the stored GUID and camera to a modal test dialog. The button stays disabled while
+        /// the dialog is open and is re-enabled afterwards only if m_isBad is false.
+        /// </summary>
+        private void buttonTestConnection_Click(object sender, EventArgs e)
+        {
+            buttonTestConnection.Enabled = false;
+
+            var cctd = new CameraConnectionTestDialog();
+            cctd.Guid = m_guid;
+            cctd.Camera = m_camera;
+            cctd.ShowDialog();
+
+            if (!m_isBad)
+            {
+                buttonTestConnection.Enabled = true;
+            }
+
+            buttonTestConnection.Focus();
+        }
+
+        private void panel1_Leave(object sender, EventArgs e)
+        {
+            if (m_initializing)
+                return;
+
+            if (currentSubnetControl.IPAddressInString == "0.0.0.0")
+            {
+                currentSubnetControl.IPAddressInString = "255.255.0.0";
+            }
+        }
+
+        private void panel4_Leave(object sender, EventArgs e)
+        {
+            if (m_initializing)
+                return;
+
+            if (persistentSubnetControl.IPAddressInString == "0.0.0.0")
+            {
+                persistentSubnetControl.IPAddressInString = "255.255.0.0";
+            }
+        }
     }
 }

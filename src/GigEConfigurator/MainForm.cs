@@ -18,6 +18,7 @@ namespace GigEConfigurator
         private TreeView treeViewCameras;
         private Panel panelCamera;
         private MELREMEXDeviceControl m_deviceControl;
+        private uint m_serialNumber;
 
         public MainForm()
         {
@@ -78,6 +79,7 @@ namespace GigEConfigurator
             {
                 MELREMEXDeviceNode cameraNode = new MELREMEXDeviceNode();
                 cameraNode.Text = String.Format("{0} ({1})", camInfo.modelName, camInfo.serialNumber);
+                cameraNode.Name = camInfo.serialNumber.ToString();
                 cameraNode.SerialNumber = camInfo.serialNumber;
                 cameraNode.CamInfo = camInfo;
                 try
@@ -135,6 +137,7 @@ namespace GigEConfigurator
                 panelCamera.Controls.Remove(m_deviceControl);
                 m_deviceControl.Dispose();
             }
+            m_serialNumber = cameraNode.SerialNumber;
             m_deviceControl = new MELREMEXDeviceControl(cameraNode.SerialNumber, cameraNode.IsBad);
             panelCamera.Controls.Add(m_deviceControl);
             m_deviceControl.RefreshRequired += new EventHandler(deviceControl_RefreshRequired);
@@ -149,9 +152,23 @@ namespace GigEConfigurator
             }
         }
 
+        /// <summary>
+        /// Rebuilds the tree and selects again the camera the panel showed, so that a fresh control
+        /// shows its new state; the panel is left empty when that camera is no longer found.
+        /// </summary>
         private void deviceControl_RefreshRequired(object sender, EventArgs e)
         {
+            treeViewCameras.SelectedNode = null;
             RefreshTree();
+            TreeNode[] shown = treeViewCameras.Nodes.Find(m_serialNumber.ToString(), true);
+            if (shown.Length > 0)
+            {
+                treeViewCameras.SelectedNode = shown[0];
+                return;
+            }
+            panelCamera.Controls.Remove(m_deviceControl);
+            m_deviceControl.Dispose();
+            m_deviceControl = null;
         }
     }
 }

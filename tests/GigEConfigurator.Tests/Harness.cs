@@ -83,7 +83,13 @@ namespace GigEConfigurator.Tests
         {
             Tree.SelectedNode = null;
             Tree.SelectedNode = CameraNode(serial);
-            return (MELREMEXDeviceControl)Find<Panel>(Form, "panelCamera").Controls[0];
+            return Showing;
+        }
+
+        /// <summary>The control the main form's panel shows, or null when it is empty.</summary>
+        public MELREMEXDeviceControl Showing
+        {
+            get { return Find<Panel>(Form, "panelCamera").Controls.OfType<MELREMEXDeviceControl>().SingleOrDefault(); }
         }
 
         public static T Find<T>(Control parent, string name) where T : Control

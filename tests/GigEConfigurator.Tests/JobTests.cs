@@ -85,7 +85,7 @@ namespace GigEConfigurator.Tests
         }
 
         [Fact]
-        public void SetCurrentIpForcesTheAddressAfterConfirmationAndRefreshesTheTree()
+        public void SetCurrentIpForcesTheAddressAfterConfirmationAndShowsTheCameraAgain()
         {
             using (var h = new Harness())
             {
@@ -97,11 +97,13 @@ namespace GigEConfigurator.Tests
                 Assert.True(h.Saw("Confirm current IP settings for camera"));
                 Assert.True(h.Saw("Success writing current IP configuration to camera"));
                 Assert.Equal("127.0.0.51", h.CameraNode(Harness.Good).CamInfo.ipAddress.ToString());
+                Assert.Same(h.CameraNode(Harness.Good), h.Tree.SelectedNode);
+                Assert.Equal("127.0.0.51", Harness.Editor(h.Showing, 1).IPAddressInString);
             }
         }
 
         [Fact]
-        public void AutomaticForceMovesTheBadCameraOntoAnUpAdapterWhileTheWaitDialogShows()
+        public void AutomaticForceMovesTheBadCameraOntoAnUpAdapterAndShowsItAgain()
         {
             var up = Harness.UpAdapter();
             using (var h = new Harness())
@@ -115,6 +117,8 @@ namespace GigEConfigurator.Tests
                     Assert.Equal(up.Item2.IPv4Mask.ToString(), h.Camera(Harness.Bad)[8]);
                     Assert.False(h.CameraNode(Harness.Bad).IsBad);
                 }
+                Assert.Same(h.CameraNode(Harness.Bad), h.Tree.SelectedNode);
+                Assert.Equal(h.Camera(Harness.Bad)[7], Harness.Editor(h.Showing, 1).IPAddressInString);
                 for (int i = 0; i < 40 && Application.OpenForms.OfType<WaitDialog>().Any(); i++)
                     System.Threading.Thread.Sleep(50);
                 Assert.Empty(Application.OpenForms.OfType<WaitDialog>());

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using Xunit;
@@ -83,6 +84,21 @@ namespace GigEConfigurator.Tests
                 Harness.Click(c, "buttonSetCurrentIpAddress");
                 Assert.True(h.Saw("There was an error writing the current IP configuration to the camera. Error: No camera with MAC address"));
                 Assert.NotNull(h.CameraNode(Harness.Good));
+            }
+        }
+
+        [Fact]
+        public void AutomaticForceErrorStillRefreshesAndLeavesThePanelEmptyWhenTheCameraIsGone()
+        {
+            using (var h = new Harness())
+            {
+                h.Start();
+                var c = h.Select(Harness.Bad);
+                h.Remove(Harness.Bad);
+                Harness.Click(c, "buttonAutoForceIP");
+                Assert.True(h.Saw("Error automatically setting IP configuration to camera"));
+                Assert.DoesNotContain(h.Nodes().OfType<MELREMEXDeviceNode>(), n => n.SerialNumber == Harness.Bad);
+                Assert.Null(h.Showing);
             }
         }
 
