@@ -784,14 +784,13 @@ namespace GigEConfigurator
                     if (adapter.OperationalStatus == OperationalStatus.Up)
                     {
                         // Up adapters take the first entries of the object's IPAddress and
-                        // IPSubnet arrays. If either property is null, the string "Unknown"
-                        // reaches IPAddress.Parse, which throws, and the outer catch then ends the
-                        // whole scan with no adapter named.
+                        // IPSubnet arrays. If either property is null, the string "Unknown" does
+                        // not parse, the value stays null and the adapter is skipped below.
                         string startMsg = oMObj["IPAddress"] != null ? ((string[])oMObj["IPAddress"])[0].ToString() : "Unknown";
-                        address = IPAddress.Parse(startMsg);
+                        IPAddress.TryParse(startMsg, out address);
 
                         string endMsg = oMObj["IPSubnet"] != null ? ((string[])oMObj["IPSubnet"])[0].ToString() : "Unknown";
-                        subnetMask = IPAddress.Parse(endMsg);
+                        IPAddress.TryParse(endMsg, out subnetMask);
                     }
                     else if (adapter.OperationalStatus == OperationalStatus.Down)
                     {
@@ -909,10 +908,14 @@ namespace GigEConfigurator
         /// <summary>
         /// Turns the eight action buttons and checkboxes back on, including the LLA box that the
         /// designer creates disabled, and clears m_isBad. It leaves the Enabled state of the
-        /// persistent address editors unchanged.
+        /// persistent address editors unchanged, and does nothing while no camera is loaded.
         /// </summary>
         public void EnableControls()
         {
+            if (m_camera == null)
+            {
+                return;
+            }
             try
             {
                 buttonAutoForceIP.Enabled = true;
@@ -934,9 +937,9 @@ namespace GigEConfigurator
         /// Loads a camera by serial number. Bad cameras are filled from discovery data without
         /// connecting. Otherwise any earlier connection is closed, the camera is connected and
         /// configured, and its data is read while connected; the finally block then disconnects, so
-        /// the camera is left disconnected on both success and failure. Exceptions are kept in a
-        /// local and neither rethrown nor shown, so a failed load leaves m_camera null and the
-        /// boxes with whatever was filled before the failure.
+        /// the camera is left disconnected on both success and failure. An exception is kept in a
+        /// local and shown once the camera is disconnected; a failed load leaves m_camera null, the
+        /// camera actions disabled and the boxes with whatever was filled before the failure.
         /// </summary>
         public void SetCamera(UInt32 serialNumber, bool isBad)
         {
@@ -983,7 +986,6 @@ namespace GigEConfigurator
             catch (Exception e)
             {
                 capturedException = e;
-                m_camera = null;
             }
             finally
             {
@@ -998,6 +1000,13 @@ namespace GigEConfigurator
                         capturedException = e;
                     }
                 }
+            }
+
+            if (capturedException != null)
+            {
+                m_camera = null;
+                DisableControls(false);
+                MessageBox.Show(string.Format("There was an error connecting to the camera. Error: {0}", capturedException.Message), "Error connecting to camera", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1041,6 +1050,7 @@ namespace GigEConfigurator
             catch (FC2Exception fce)
             {
                 MessageBox.Show(string.Format("There was an error reading the camera information. Error: {0}", fce.Message), "Error reading camera information", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                m_populatingCameras = false;
                 return;
             }
 
@@ -1457,6 +1467,7 @@ namespace GigEConfigurator
             cctd.Guid = m_guid;
             cctd.Camera = m_camera;
             cctd.ShowDialog();
+            cctd.Dispose();
 
             if (!m_isBad)
             {

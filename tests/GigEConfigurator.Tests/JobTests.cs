@@ -49,6 +49,11 @@ namespace GigEConfigurator.Tests
                 Assert.False(Harness.Find<CheckBox>(c, "checkBoxIpDHCP").Checked);
                 Assert.True(Harness.Find<Button>(c, "buttonTestConnection").Enabled);
                 Assert.Empty(h.Shown);
+                h.Remove(Harness.Good);
+                c = h.Select(Harness.Good);
+                Assert.True(h.Saw("There was an error connecting to the camera. Error: No camera with serial number 13020001"));
+                Assert.False(Harness.Find<CheckBox>(c, "checkBoxIpDHCP").Enabled);
+                Assert.False(Harness.Find<Button>(c, "buttonSetPersistentIpAddress").Enabled);
             }
         }
 
