@@ -1056,7 +1056,7 @@ namespace GigEConfigurator
 
             // The low three bits of this register drive the LLA, DHCP and persistent checkboxes in
             // PopulateCameraData.
-            UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(0x14);
+            UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(GEV_IP_CONFIGURATION);
 
             PopulateCameraData(false, camInfo, ipConfigurationReg);
 
@@ -1106,11 +1106,11 @@ namespace GigEConfigurator
                     // as an address for display. A failure in any of the three reads shows one
                     // error and sets all three editors to IPAddress.None, which prints as
                     // 255.255.255.255.
-                    IPAddress ipaddr = IPAddress.Parse(m_camera.ReadGVCPRegister(0x064C).ToString());
+                    IPAddress ipaddr = IPAddress.Parse(m_camera.ReadGVCPRegister(GEV_PERSISTENT_IP_ADDR).ToString());
                     persistentIPAddressControl.IPAddressInByte = ipaddr;
-                    IPAddress ipsubnetmask = IPAddress.Parse(m_camera.ReadGVCPRegister(0x065C).ToString());
+                    IPAddress ipsubnetmask = IPAddress.Parse(m_camera.ReadGVCPRegister(GEV_PERSISTENT_SUBNET_MASK).ToString());
                     persistentSubnetControl.IPAddressInByte = ipsubnetmask;
-                    IPAddress defaultgateway = IPAddress.Parse(m_camera.ReadGVCPRegister(0x066C).ToString());
+                    IPAddress defaultgateway = IPAddress.Parse(m_camera.ReadGVCPRegister(GEV_PERSISTENT_DEFAULT_GATEWAY).ToString());
                     persistentGatewayControl.IPAddressInByte = defaultgateway;
                 }
                 catch (Exception)
@@ -1130,9 +1130,9 @@ namespace GigEConfigurator
 
             // Bit 0x04 maps to LLA, 0x02 to DHCP and 0x01 to persistent. Example: a register value
             // of 0x05 checks LLA and persistent and clears DHCP.
-            checkBoxIpLLA.Checked = ((ipConfigurationReg & 0x04) != 0);
-            checkBoxIpDHCP.Checked = ((ipConfigurationReg & 0x02) != 0);
-            checkBoxIpPersistent.Checked = ((ipConfigurationReg & 0x01) != 0);
+            checkBoxIpLLA.Checked = ((ipConfigurationReg & GEV_CURRENT_IP_CONFIGURATION_LLA) != 0);
+            checkBoxIpDHCP.Checked = ((ipConfigurationReg & GEV_CURRENT_IP_CONFIGURATION_DHCP) != 0);
+            checkBoxIpPersistent.Checked = ((ipConfigurationReg & GEV_CURRENT_IP_CONFIGURATION_PERSISTENT) != 0);
 
             checkBoxIpLLA.Enabled = !isBad;
             checkBoxIpDHCP.Enabled = !isBad;
@@ -1276,9 +1276,9 @@ namespace GigEConfigurator
 
                 // These are the same three registers that PopulateCameraData reads into the
                 // persistent editors.
-                m_camera.WriteGVCPRegister(0x064c, (UInt32)ipUint);
-                m_camera.WriteGVCPRegister(0x065c, (UInt32)netmaskUint);
-                m_camera.WriteGVCPRegister(0x066c, (UInt32)gatewayUint);
+                m_camera.WriteGVCPRegister(GEV_PERSISTENT_IP_ADDR, (UInt32)ipUint);
+                m_camera.WriteGVCPRegister(GEV_PERSISTENT_SUBNET_MASK, (UInt32)netmaskUint);
+                m_camera.WriteGVCPRegister(GEV_PERSISTENT_DEFAULT_GATEWAY, (UInt32)gatewayUint);
             }
             catch (FC2Exception fce)
             {
@@ -1334,19 +1334,19 @@ namespace GigEConfigurator
                 {
                     m_camera.Connect(m_guid);
                 }
-                UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(0x14);
+                UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(GEV_IP_CONFIGURATION);
                 UInt32 oldIpConfigurationReg = ipConfigurationReg;
                 if (checkBoxIpDHCP.Checked)
                 {
-                    ipConfigurationReg = oldIpConfigurationReg | 0x02;
+                    ipConfigurationReg = oldIpConfigurationReg | GEV_CURRENT_IP_CONFIGURATION_DHCP;
                 }
                 else
                 {
-                    ipConfigurationReg = oldIpConfigurationReg & ~0x02U;
+                    ipConfigurationReg = oldIpConfigurationReg & ~GEV_CURRENT_IP_CONFIGURATION_DHCP;
                 }
                 if (oldIpConfigurationReg != ipConfigurationReg)
                 {
-                    m_camera.WriteGVCPRegister(0x14, ipConfigurationReg);
+                    m_camera.WriteGVCPRegister(GEV_IP_CONFIGURATION, ipConfigurationReg);
                 }
             }
             catch (FC2Exception fce)
@@ -1387,19 +1387,19 @@ namespace GigEConfigurator
                 {
                     m_camera.Connect(m_guid);
                 }
-                UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(0x14);
+                UInt32 ipConfigurationReg = m_camera.ReadGVCPRegister(GEV_IP_CONFIGURATION);
                 UInt32 oldIpConfigurationReg = ipConfigurationReg;
                 if (checkBoxIpPersistent.Checked)
                 {
-                    ipConfigurationReg = oldIpConfigurationReg | 0x01;
+                    ipConfigurationReg = oldIpConfigurationReg | GEV_CURRENT_IP_CONFIGURATION_PERSISTENT;
                 }
                 else
                 {
-                    ipConfigurationReg = oldIpConfigurationReg & ~0x01U;
+                    ipConfigurationReg = oldIpConfigurationReg & ~GEV_CURRENT_IP_CONFIGURATION_PERSISTENT;
                 }
                 if (oldIpConfigurationReg != ipConfigurationReg)
                 {
-                    m_camera.WriteGVCPRegister(0x14, ipConfigurationReg);
+                    m_camera.WriteGVCPRegister(GEV_IP_CONFIGURATION, ipConfigurationReg);
                 }
             }
             catch (FC2Exception fce)
