@@ -9,8 +9,6 @@
  * calls, and SetAdapter matches the camera's current address against the host adapters to name the
  * one on the same subnet.
  */
-#region
-
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -19,8 +17,6 @@ using System.Net.NetworkInformation;
 using System.Threading;
 using System.Windows.Forms;
 using FlyCapture2Managed;
-
-#endregion
 
 namespace GigEConfigurator
 {
@@ -786,11 +782,11 @@ namespace GigEConfigurator
                         // Up adapters take the first entries of the object's IPAddress and
                         // IPSubnet arrays. If either property is null, the string "Unknown" does
                         // not parse, the value stays null and the adapter is skipped below.
-                        string startMsg = oMObj["IPAddress"] != null ? ((string[])oMObj["IPAddress"])[0].ToString() : "Unknown";
-                        IPAddress.TryParse(startMsg, out address);
+                        string addressText = oMObj["IPAddress"] != null ? ((string[])oMObj["IPAddress"])[0].ToString() : "Unknown";
+                        IPAddress.TryParse(addressText, out address);
 
-                        string endMsg = oMObj["IPSubnet"] != null ? ((string[])oMObj["IPSubnet"])[0].ToString() : "Unknown";
-                        IPAddress.TryParse(endMsg, out subnetMask);
+                        string subnetText = oMObj["IPSubnet"] != null ? ((string[])oMObj["IPSubnet"])[0].ToString() : "Unknown";
+                        IPAddress.TryParse(subnetText, out subnetMask);
                     }
                     else if (adapter.OperationalStatus == OperationalStatus.Down)
                     {
@@ -842,12 +838,12 @@ namespace GigEConfigurator
             if (ipAdressBytes.Length != subnetMaskBytes.Length)
                 throw new ArgumentException("Lengths of IP address and subnet mask do not match.");
 
-            byte[] broadcastAddress = new byte[ipAdressBytes.Length];
-            for (int i = 0; i < broadcastAddress.Length; i++)
+            byte[] networkAddress = new byte[ipAdressBytes.Length];
+            for (int i = 0; i < networkAddress.Length; i++)
             {
-                broadcastAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
+                networkAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
             }
-            return new IPAddress(broadcastAddress);
+            return new IPAddress(networkAddress);
         }
 
         /// <summary>
@@ -970,11 +966,10 @@ namespace GigEConfigurator
                 m_camera = new ManagedGigECamera();
                 m_camera.Connect(m_guid);
 
-                FC2Config config = new FC2Config();
                 // The configuration is read back from the camera and only the timeout and retry
                 // fields are changed before it is written back, so every other setting keeps the
                 // camera's own value.
-                config = m_camera.GetConfiguration();
+                FC2Config config = m_camera.GetConfiguration();
                 config.registerTimeout = 100000;
                 config.registerTimeoutRetries = 3;
                 m_camera.SetConfiguration(config);
